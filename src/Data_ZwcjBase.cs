@@ -15,7 +15,7 @@ public class Data_ZwcjBase
     /// <summary>
     /// 连接字符串
     /// </summary>
-    static readonly string constr = ConfigurationManager.AppSettings["connstring"];
+    protected static readonly string constr = ConfigurationManager.AppSettings["connstring"];
 
     SqlConnection cn = null;
 
