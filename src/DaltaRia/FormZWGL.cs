@@ -49,8 +49,8 @@ namespace DaltaRia
         private void SearchData()
         {
             Data_Zwcj data = new Data_Zwcj();
-            // The account filter is trimmed here; Data_Zwcj is not shown, so whether an empty
-            // filter returns every account depends on GetAllUserSql.
+            // The account filter is trimmed here; GetAllUserSql lists every account when it is
+            // empty.
             List<UserInfo> list = data.GetAllUserSql(txtAccount.Text.Trim());
             // Binding replaces the whole list, so the current row and selection are lost after
             // each refresh.

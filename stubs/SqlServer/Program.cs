@@ -48,7 +48,7 @@ class TdsSession(TcpClient client, string connString)
                 while (ReadMessage(out byte type, out byte status, out byte[] body))
                 {
                     // RESETCONNECTION: a pooled connection comes back clean, without its transaction.
-                    if ((status & 0x08) != 0 && inTransaction) Run("ROLLBACK");
+                    if ((status & 0x08) != 0 && inTransaction) RunSql("ROLLBACK");
                     switch (type)
                     {
                         case 0x12: PreLogin(); break;
@@ -56,7 +56,7 @@ class TdsSession(TcpClient client, string connString)
                         case 0x01: Execute(Encoding.Unicode.GetString(body, AllHeaders(body), body.Length - AllHeaders(body)), []); break;
                         case 0x03: Rpc(body); break;
                         case 0x0E: Transact(BitConverter.ToUInt16(body, AllHeaders(body))); break;
-                        default: Done(0x20, 0, 0); break;
+                        default: Done(0x20, 0, 0); break; // attention: acknowledged
                     }
                     Send();
                 }
@@ -119,7 +119,7 @@ class TdsSession(TcpClient client, string connString)
     {
         EnvChange(1, BVarChar("master"), BVarChar("master"));
         EnvChange(7, [5, 0x09, 0x04, 0xD0, 0x00, 0x34], [0]);
-        EnvChange(4, BVarChar(PacketSize.ToString()), BVarChar("4096"));
+        EnvChange(4, BVarChar(PacketSize.ToString()), BVarChar(PacketSize.ToString()));
         var ack = new MemoryStream();
         ack.Write([1, 0x74, 0x00, 0x00, 0x04]);
         ack.Write(BVarChar("SqlServer stand-in"));
@@ -128,7 +128,7 @@ class TdsSession(TcpClient client, string connString)
         Done(0, 0, 0);
     }
 
-    void Run(string sql)
+    void RunSql(string sql)
     {
         using var cmd = db.CreateCommand();
         cmd.CommandText = sql;
@@ -141,7 +141,7 @@ class TdsSession(TcpClient client, string connString)
         byte[] descriptor = [8, .. transaction];
         try
         {
-            Run(request == 5 ? "BEGIN" : request == 7 ? "COMMIT" : "ROLLBACK");
+            RunSql(request == 5 ? "BEGIN" : request == 7 ? "COMMIT" : "ROLLBACK");
         }
         catch (SqliteException e)
         {
