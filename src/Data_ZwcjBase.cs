@@ -23,7 +23,7 @@ public class Data_ZwcjBase
     /// 安装指纹
     /// </summary>
     /// <param name="User_Name">账号</param>
-    /// <param name="Zmz">中指</param>
+    /// <param name="Zmz">左拇指</param>
     /// <param name="Zsz">左食指</param>
     /// <param name="Zzz">左中指</param>
     /// <param name="Zwmz">左无名指</param>

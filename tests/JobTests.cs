@@ -51,6 +51,7 @@ public class JobTests
             DataGridViewRow row = grid.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells["dgvtbAccount"].Value == second);
             Assert.Equal("已采集", row.Cells["dgvtZmz"].Value);
             Assert.Equal("未采集", row.Cells["dgvtZsz"].Value);
+            Assert.Equal(new[] { "左拇指", "左食指" }, new[] { grid.Columns["dgvtZmz"].HeaderText, grid.Columns["dgvtZsz"].HeaderText });
             Assert.Contains(grid.Rows.Cast<DataGridViewRow>(), r => (string)r.Cells["dgvtbAccount"].Value == first && (string)r.Cells["dgvtYxz"].Value == "未采集");
 
             Find<TextBox>(form, "txtAccount").Text = " " + first + " ";

@@ -250,7 +250,7 @@ namespace DaltaRia
             // dgvtZmz
             // 
             this.dgvtZmz.DataPropertyName = "Zmz";
-            this.dgvtZmz.HeaderText = "中指";
+            this.dgvtZmz.HeaderText = "左拇指";
             this.dgvtZmz.Name = "dgvtZmz";
             this.dgvtZmz.ReadOnly = true;
             this.dgvtZmz.Width = 80;
@@ -258,7 +258,7 @@ namespace DaltaRia
             // dgvtZsz
             // 
             this.dgvtZsz.DataPropertyName = "Zsz";
-            this.dgvtZsz.HeaderText = "左手指";
+            this.dgvtZsz.HeaderText = "左食指";
             this.dgvtZsz.Name = "dgvtZsz";
             this.dgvtZsz.ReadOnly = true;
             this.dgvtZsz.Width = 80;
