@@ -25,14 +25,8 @@ public class Data_Zwcj : Data_ZwcjBase
             }
             cmd.Parameters.AddWithValue("@usrename", User_Name);
             cn.Open();
-            try
-            {
-                return cmd.ExecuteNonQuery() > 0;
-            }
-            catch
-            {
-                return false;
-            }
+            // A failed update throws, so FormCj shows the error instead of its success message.
+            return cmd.ExecuteNonQuery() > 0;
         }
     }
 

@@ -338,6 +338,7 @@ namespace DaltaRia
                     this.btnZmz.Image = this.imageList1.Images[0];
                 }
             }
+            ckzw.Dispose();
 
         }
         #endregion
@@ -388,16 +389,21 @@ namespace DaltaRia
                 {
                     result = zw.Add_Zwcj(txtAccount.Text, Zmz, Zsz, Zzz, Zwmz, Zxz,
                      Ymz, Ysz, Yzz, Ywmz, Yxz);
-                    // When Add_Zwcj returns false no message is shown and the form stays open, but
-                    // DialogResult below is still set to OK.
+                    // When Add_Zwcj returns false the failure is shown and the form stays open with
+                    // its captured templates, without DialogResult OK.
                     if (result)
                     {
                         MessageBox.Show("指纹登记成功！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
                         this.Close();
                     }
+                    else
+                    {
+                        MessageBox.Show("指纹登记失败！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                        return;
+                    }
                 }
-                // Setting DialogResult on a modal form also closes it, so the caller sees OK on
-                // both paths even though Close was already called on success.
+                // Setting DialogResult on a modal form also closes it, so the caller sees OK after
+                // either save even though Close was already called.
                 this.DialogResult = DialogResult.OK;
             }
             catch (Exception ex)
@@ -422,6 +428,7 @@ namespace DaltaRia
                     this.btnZsz.Image = this.imageList1.Images[0];
                 }
             }
+            ckzw.Dispose();
         }
         #endregion
         #region 中指采集
@@ -438,6 +445,7 @@ namespace DaltaRia
                     this.btnZzz.Image = this.imageList1.Images[0];
                 }
             }
+            ckzw.Dispose();
         }
         #endregion
         #region 无名指采集
@@ -455,6 +463,7 @@ namespace DaltaRia
                     this.btnZwmz.Image = this.imageList1.Images[0];
                 }
             }
+            ckzw.Dispose();
         }
 
         #endregion 
@@ -472,6 +481,7 @@ namespace DaltaRia
                     this.btnZxz.Image = this.imageList1.Images[0];
                 }
             }
+            ckzw.Dispose();
         }
         #endregion
         #region 右明指
@@ -488,6 +498,7 @@ namespace DaltaRia
                     this.btnYmz.Image = this.imageList1.Images[0];
                 }
             }
+            ckzw.Dispose();
         }
         #endregion
         #region 右食指
@@ -504,6 +515,7 @@ namespace DaltaRia
                     this.btnYsz.Image = this.imageList1.Images[0];
                 }
             }
+            ckzw.Dispose();
         }
         #endregion
         #region 右中指
@@ -520,6 +532,7 @@ namespace DaltaRia
                     this.btnYzz.Image = this.imageList1.Images[0];
                 }
             }
+            ckzw.Dispose();
         }
         #endregion
         #region 右无名指
@@ -536,6 +549,7 @@ namespace DaltaRia
                     this.btnYwmz.Image = this.imageList1.Images[0];
                 }
             }
+            ckzw.Dispose();
         }
         #endregion
         #region 右小指采集
@@ -552,6 +566,7 @@ namespace DaltaRia
                     this.btnYxz.Image = this.imageList1.Images[0];
                 }
             }
+            ckzw.Dispose();
         }
         #endregion
         #region 取消
