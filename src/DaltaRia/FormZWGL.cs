@@ -70,10 +70,9 @@ namespace DaltaRia
                 // null would throw on ToString.
                 string strUser_Name = gvResult.Rows[gvResult.CurrentRow.Index].Cells["dgvtbAccount"].Value.ToString();
                 Data_Zwcj zwcj = new Data_Zwcj();
-                // The return value is not checked, so the message below appears even when no row
-                // was deleted.
+                // Del_Zw is false when no row was deleted or the delete failed.
                 bool del_rs = zwcj.Del_Zw(strUser_Name);
-                MessageBox.Show("删除成功！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                MessageBox.Show(del_rs ? "删除成功！" : "删除失败！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 SearchData();//刷新用户
 
             }
@@ -105,6 +104,7 @@ namespace DaltaRia
                 {
                     SearchData();//刷新用户
                 }
+                formCj.Dispose();
             }
             else
             {
