@@ -193,9 +193,8 @@ public class Data_ZwcjBase
             }
             catch
             {
-                // On any failure the rows read so far are returned, so a partial list is
-                // indistinguishable from a complete one.
-                return list;
+                // A failure reaches the caller rather than returning the rows read so far.
+                throw;
             }
 
         }
@@ -300,7 +299,7 @@ public class Data_ZwcjBase
             }
             catch
             {
-                return list;
+                throw;
             }
 
         }
