@@ -27,9 +27,9 @@ namespace DaltaRia
         private DataGridViewTextBoxColumn dgvtZwmz;
         private DataGridViewTextBoxColumn dgvtZxz;
         private DataGridViewTextBoxColumn dgvtYmz;
-        private DataGridViewTextBoxColumn dgtvYsz;
+        private DataGridViewTextBoxColumn dgvtYsz;
         private DataGridViewTextBoxColumn dgvtYzz;
-        private DataGridViewTextBoxColumn dgtvYwmz;
+        private DataGridViewTextBoxColumn dgvtYwmz;
         private DataGridViewTextBoxColumn dgvtYxz;
         private System.ComponentModel.IContainer components = null;
 
@@ -138,9 +138,9 @@ namespace DaltaRia
             this.dgvtZwmz = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.dgvtZxz = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.dgvtYmz = new System.Windows.Forms.DataGridViewTextBoxColumn();
-            this.dgtvYsz = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.dgvtYsz = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.dgvtYzz = new System.Windows.Forms.DataGridViewTextBoxColumn();
-            this.dgtvYwmz = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.dgvtYwmz = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.dgvtYxz = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.panel1.SuspendLayout();
             this.panel2.SuspendLayout();
@@ -228,9 +228,9 @@ namespace DaltaRia
             this.dgvtZwmz,
             this.dgvtZxz,
             this.dgvtYmz,
-            this.dgtvYsz,
+            this.dgvtYsz,
             this.dgvtYzz,
-            this.dgtvYwmz,
+            this.dgvtYwmz,
             this.dgvtYxz});
             this.gvResult.Dock = System.Windows.Forms.DockStyle.Fill;
             this.gvResult.Location = new System.Drawing.Point(0, 0);
@@ -295,13 +295,13 @@ namespace DaltaRia
             this.dgvtYmz.ReadOnly = true;
             this.dgvtYmz.Width = 80;
             // 
-            // dgtvYsz
+            // dgvtYsz
             // 
-            this.dgtvYsz.DataPropertyName = "Ysz";
-            this.dgtvYsz.HeaderText = "右食指";
-            this.dgtvYsz.Name = "dgtvYsz";
-            this.dgtvYsz.ReadOnly = true;
-            this.dgtvYsz.Width = 80;
+            this.dgvtYsz.DataPropertyName = "Ysz";
+            this.dgvtYsz.HeaderText = "右食指";
+            this.dgvtYsz.Name = "dgvtYsz";
+            this.dgvtYsz.ReadOnly = true;
+            this.dgvtYsz.Width = 80;
             // 
             // dgvtYzz
             // 
@@ -311,13 +311,13 @@ namespace DaltaRia
             this.dgvtYzz.ReadOnly = true;
             this.dgvtYzz.Width = 80;
             // 
-            // dgtvYwmz
+            // dgvtYwmz
             // 
-            this.dgtvYwmz.DataPropertyName = "Ywmz";
-            this.dgtvYwmz.HeaderText = "右无名指";
-            this.dgtvYwmz.Name = "dgtvYwmz";
-            this.dgtvYwmz.ReadOnly = true;
-            this.dgtvYwmz.Width = 80;
+            this.dgvtYwmz.DataPropertyName = "Ywmz";
+            this.dgvtYwmz.HeaderText = "右无名指";
+            this.dgvtYwmz.Name = "dgvtYwmz";
+            this.dgvtYwmz.ReadOnly = true;
+            this.dgvtYwmz.Width = 80;
             // 
             // dgvtYxz
             // 
