@@ -17,7 +17,7 @@ namespace DaltaRia
         private TextBox txtAccount;
         private Button btnIsExists;
         private Button btnDelUser;
-        private Button btnGetAllUser;
+        private Button btnEnroll;
         private Panel panel2;
         private DataGridView gvResult;
         private DataGridViewTextBoxColumn dgvtbAccount;
@@ -62,7 +62,7 @@ namespace DaltaRia
             SearchData();
         }
 
-        private void btnDelUser_Click_1(object sender, EventArgs e)
+        private void btnDelUser_Click(object sender, EventArgs e)
         {
             if (gvResult.CurrentRow != null)
             {
@@ -82,16 +82,15 @@ namespace DaltaRia
             }
         }
 
-        private void btnIsExists_Click_1(object sender, EventArgs e)
+        private void btnIsExists_Click(object sender, EventArgs e)
         {
             SearchData();//刷新用户
         }
 
         /// <summary>
-        /// Despite the name, this handler opens enrollment for the selected account and is wired to
-        /// the "录入指纹" button.
+        /// Opens enrollment for the selected account.
         /// </summary>
-        private void btnGetAllUser_Click_1(object sender, EventArgs e)
+        private void btnEnroll_Click(object sender, EventArgs e)
         {
             if (gvResult.CurrentRow != null)
             {
@@ -128,7 +127,7 @@ namespace DaltaRia
             this.txtAccount = new System.Windows.Forms.TextBox();
             this.btnIsExists = new System.Windows.Forms.Button();
             this.btnDelUser = new System.Windows.Forms.Button();
-            this.btnGetAllUser = new System.Windows.Forms.Button();
+            this.btnEnroll = new System.Windows.Forms.Button();
             this.panel2 = new System.Windows.Forms.Panel();
             this.gvResult = new System.Windows.Forms.DataGridView();
             this.dgvtbAccount = new System.Windows.Forms.DataGridViewTextBoxColumn();
@@ -153,7 +152,7 @@ namespace DaltaRia
             this.panel1.Controls.Add(this.txtAccount);
             this.panel1.Controls.Add(this.btnIsExists);
             this.panel1.Controls.Add(this.btnDelUser);
-            this.panel1.Controls.Add(this.btnGetAllUser);
+            this.panel1.Controls.Add(this.btnEnroll);
             this.panel1.Dock = System.Windows.Forms.DockStyle.Top;
             this.panel1.Location = new System.Drawing.Point(0, 0);
             this.panel1.Name = "panel1";
@@ -184,7 +183,7 @@ namespace DaltaRia
             this.btnIsExists.TabIndex = 12;
             this.btnIsExists.Text = "查找用户";
             this.btnIsExists.UseVisualStyleBackColor = true;
-            this.btnIsExists.Click += new System.EventHandler(this.btnIsExists_Click_1);
+            this.btnIsExists.Click += new System.EventHandler(this.btnIsExists_Click);
             // 
             // btnDelUser
             // 
@@ -194,17 +193,17 @@ namespace DaltaRia
             this.btnDelUser.TabIndex = 11;
             this.btnDelUser.Text = "删除指纹";
             this.btnDelUser.UseVisualStyleBackColor = true;
-            this.btnDelUser.Click += new System.EventHandler(this.btnDelUser_Click_1);
+            this.btnDelUser.Click += new System.EventHandler(this.btnDelUser_Click);
             // 
-            // btnGetAllUser
+            // btnEnroll
             // 
-            this.btnGetAllUser.Location = new System.Drawing.Point(420, 22);
-            this.btnGetAllUser.Name = "btnGetAllUser";
-            this.btnGetAllUser.Size = new System.Drawing.Size(75, 22);
-            this.btnGetAllUser.TabIndex = 10;
-            this.btnGetAllUser.Text = "录入指纹";
-            this.btnGetAllUser.UseVisualStyleBackColor = true;
-            this.btnGetAllUser.Click += new System.EventHandler(this.btnGetAllUser_Click_1);
+            this.btnEnroll.Location = new System.Drawing.Point(420, 22);
+            this.btnEnroll.Name = "btnEnroll";
+            this.btnEnroll.Size = new System.Drawing.Size(75, 22);
+            this.btnEnroll.TabIndex = 10;
+            this.btnEnroll.Text = "录入指纹";
+            this.btnEnroll.UseVisualStyleBackColor = true;
+            this.btnEnroll.Click += new System.EventHandler(this.btnEnroll_Click);
             // 
             // panel2
             // 
