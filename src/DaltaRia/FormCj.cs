@@ -21,8 +21,8 @@ namespace DaltaRia
         private System.Windows.Forms.Button btnYzz;
         private System.Windows.Forms.Button btnYsz;
         private System.Windows.Forms.Button btnYmz;
-        private System.Windows.Forms.Button button2;
-        private System.Windows.Forms.Button button1;
+        private System.Windows.Forms.Button btnCancel;
+        private System.Windows.Forms.Button btnSave;
         private System.Windows.Forms.Label label1;
         private System.Windows.Forms.PictureBox pictureBox1;
         private System.Windows.Forms.ImageList imageList1;
@@ -53,8 +53,8 @@ namespace DaltaRia
             this.btnYzz = new System.Windows.Forms.Button();
             this.btnYsz = new System.Windows.Forms.Button();
             this.btnYmz = new System.Windows.Forms.Button();
-            this.button2 = new System.Windows.Forms.Button();
-            this.button1 = new System.Windows.Forms.Button();
+            this.btnCancel = new System.Windows.Forms.Button();
+            this.btnSave = new System.Windows.Forms.Button();
             this.label1 = new System.Windows.Forms.Label();
             this.pictureBox1 = new System.Windows.Forms.PictureBox();
             this.imageList1 = new System.Windows.Forms.ImageList(this.components);
@@ -161,25 +161,25 @@ namespace DaltaRia
             this.btnYmz.UseVisualStyleBackColor = true;
             this.btnYmz.Click += new System.EventHandler(this.btnYmz_Click);
             // 
-            // button2
+            // btnCancel
             // 
-            this.button2.Location = new System.Drawing.Point(313, 294);
-            this.button2.Name = "button2";
-            this.button2.Size = new System.Drawing.Size(75, 23);
-            this.button2.TabIndex = 19;
-            this.button2.Text = "取消";
-            this.button2.UseVisualStyleBackColor = true;
-            this.button2.Click += new System.EventHandler(this.button2_Click);
+            this.btnCancel.Location = new System.Drawing.Point(313, 294);
+            this.btnCancel.Name = "btnCancel";
+            this.btnCancel.Size = new System.Drawing.Size(75, 23);
+            this.btnCancel.TabIndex = 19;
+            this.btnCancel.Text = "取消";
+            this.btnCancel.UseVisualStyleBackColor = true;
+            this.btnCancel.Click += new System.EventHandler(this.btnCancel_Click);
             // 
-            // button1
+            // btnSave
             // 
-            this.button1.Location = new System.Drawing.Point(232, 294);
-            this.button1.Name = "button1";
-            this.button1.Size = new System.Drawing.Size(75, 23);
-            this.button1.TabIndex = 18;
-            this.button1.Text = "保存";
-            this.button1.UseVisualStyleBackColor = true;
-            this.button1.Click += new System.EventHandler(this.button1_Click);
+            this.btnSave.Location = new System.Drawing.Point(232, 294);
+            this.btnSave.Name = "btnSave";
+            this.btnSave.Size = new System.Drawing.Size(75, 23);
+            this.btnSave.TabIndex = 18;
+            this.btnSave.Text = "保存";
+            this.btnSave.UseVisualStyleBackColor = true;
+            this.btnSave.Click += new System.EventHandler(this.btnSave_Click);
             // 
             // label1
             // 
@@ -232,8 +232,8 @@ namespace DaltaRia
             this.Controls.Add(this.btnYzz);
             this.Controls.Add(this.btnYsz);
             this.Controls.Add(this.btnYmz);
-            this.Controls.Add(this.button2);
-            this.Controls.Add(this.button1);
+            this.Controls.Add(this.btnCancel);
+            this.Controls.Add(this.btnSave);
             this.Controls.Add(this.label1);
             this.Controls.Add(this.pictureBox1);
             this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
@@ -265,7 +265,7 @@ namespace DaltaRia
         {
             this.InitializeComponent();
             // userName is still null here, because UserName can only be set after the constructor
-            // returns; the account box gets its real value in FormCj_Load and button1_Click.
+            // returns; the account box gets its real value in FormCj_Load and btnSave_Click.
             txtAccount.Text = userName;
 
         }
@@ -343,7 +343,7 @@ namespace DaltaRia
         }
         #endregion
         #region 保存指纹
-        private void button1_Click(object sender, EventArgs e)
+        private void btnSave_Click(object sender, EventArgs e)
         {
             // The box is refilled from userName, so whatever FormCj_Load showed from GetUserName
             // is replaced before the empty check; an unset UserName therefore stops the save here.
@@ -573,7 +573,7 @@ namespace DaltaRia
         /// <summary>
         /// Closing discards any templates captured in this session; nothing is written.
         /// </summary>
-        private void button2_Click(object sender, EventArgs e)
+        private void btnCancel_Click(object sender, EventArgs e)
         {
             this.Close();
         }
