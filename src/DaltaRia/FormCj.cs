@@ -270,7 +270,7 @@ namespace DaltaRia
 
         }
         /// <summary>
-        /// 明指纹
+        /// 拇指
         /// </summary>
         private byte[] Zmz = new byte[1] { 99 };
         /// <summary>
@@ -292,7 +292,7 @@ namespace DaltaRia
         private byte[] Zxz = new byte[1] { 99 };
 
         /// <summary>
-        /// 明指纹
+        /// 拇指
         /// </summary>
         private byte[] Ymz = new byte[1] { 99 };
 
@@ -315,7 +315,7 @@ namespace DaltaRia
         /// </summary>
         private byte[] Yxz = new byte[1] { 99 };
 
-        #region 明指纹采集
+        #region 拇指采集
         /// <summary>
         /// Each finger button follows the same steps: open the scanner dialog only when isSuccessZW
         /// is true, and on OK keep its template and mark the button with the first image in
@@ -484,7 +484,7 @@ namespace DaltaRia
             ckzw.Dispose();
         }
         #endregion
-        #region 右明指
+        #region 右拇指
         private void btnYmz_Click(object sender, EventArgs e)
         {
             FormZwcj ckzw = new FormZwcj();
