@@ -17,13 +17,13 @@ public class Data_Zwcj : Data_ZwcjBase
         string[] names = { "@Zmz", "@Zsz", "@Zzz", "@Zwmz", "@Zxz", "@Ymz", "@Ysz", "@Yzz", "@Ywmz", "@Yxz" };
         byte[][] values = { Zmz, Zsz, Zzz, Zwmz, Zxz, Ymz, Ysz, Yzz, Ywmz, Yxz };
         using (SqlConnection cn = new SqlConnection(constr))
-        using (SqlCommand cmd = new SqlCommand("update Zwcj set Zmz=@Zmz,Zsz=@Zsz,Zzz=@Zzz,Zwmz=@Zwmz,Zxz=@Zxz,Ymz=@Ymz,Ysz=@Ysz,Yzz=@Yzz,Ywmz=@Ywmz,Yxz=@Yxz where [User_Name] = @usrename", cn))
+        using (SqlCommand cmd = new SqlCommand("update Zwcj set Zmz=@Zmz,Zsz=@Zsz,Zzz=@Zzz,Zwmz=@Zwmz,Zxz=@Zxz,Ymz=@Ymz,Ysz=@Ysz,Yzz=@Yzz,Ywmz=@Ywmz,Yxz=@Yxz where [User_Name] = @username", cn))
         {
             for (int i = 0; i < names.Length; i++)
             {
                 cmd.Parameters.Add(new SqlParameter(names[i], SqlDbType.Image, 804)).Value = values[i];
             }
-            cmd.Parameters.AddWithValue("@usrename", User_Name);
+            cmd.Parameters.AddWithValue("@username", User_Name);
             cn.Open();
             // A failed update throws, so FormCj shows the error instead of its success message.
             return cmd.ExecuteNonQuery() > 0;

@@ -78,10 +78,10 @@ public class Data_ZwcjBase
             {
                 // The insert relies on the table's column order: generated id, account, then the
                 // ten finger columns exactly as listed.
-                cmd.CommandText = "insert into Zwcj values ('" + Guid.NewGuid().ToString() + "',@usrename,@Zmz,@Zsz,@Zzz,@Zwmz,@Zxz,@Ymz,@Ysz,@Yzz,@Ywmz,@Yxz)";
+                cmd.CommandText = "insert into Zwcj values ('" + Guid.NewGuid().ToString() + "',@username,@Zmz,@Zsz,@Zzz,@Zwmz,@Zxz,@Ymz,@Ysz,@Yzz,@Ywmz,@Yxz)";
                 // Added after the ten finger parameters, so it takes index 10 and does not disturb
                 // the positional assignments.
-                cmd.Parameters.AddWithValue("@usrename", User_Name);
+                cmd.Parameters.AddWithValue("@username", User_Name);
                 if (cmd.ExecuteNonQuery() > 0)
                 {
                     trans.Commit();
@@ -237,8 +237,8 @@ public class Data_ZwcjBase
 
             SqlCommand cmd = new SqlCommand();
             cmd.Connection = cn;
-            cmd.CommandText = "delete from Zwcj where  [User_Name] = @usrename";
-            cmd.Parameters.AddWithValue("@usrename", User_Name);
+            cmd.CommandText = "delete from Zwcj where  [User_Name] = @username";
+            cmd.Parameters.AddWithValue("@username", User_Name);
             try
             {
                 int i = cmd.ExecuteNonQuery();
