@@ -91,9 +91,7 @@ namespace BL.SRV
         public static DataSet GetRecord(string sql)
         {
             //执行SQL语句
-            DataSet ds = cmd.ExecuteQuery(config, sql);        
-
-            return ds;
+            return cmd.ExecuteQuery(config, sql);
         }
 
         /// <summary>

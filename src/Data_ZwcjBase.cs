@@ -114,7 +114,6 @@ public class Data_ZwcjBase
     public virtual int Sel_Zwcj(string User_Name)
     {
         // -1 means the query failed; 0 or more is the number of rows stored for the account.
-        int id = -1;
         using (cn = new SqlConnection(constr))
         {
             cn.Open();
@@ -125,8 +124,7 @@ public class Data_ZwcjBase
             try
             {
                 // count(*) returns an int, so the cast holds; any exception is folded into -1.
-                id = (int)cmd.ExecuteScalar();
-                return id;
+                return (int)cmd.ExecuteScalar();
             }
             catch
             {
@@ -241,10 +239,9 @@ public class Data_ZwcjBase
             cmd.Parameters.AddWithValue("@username", User_Name);
             try
             {
-                int i = cmd.ExecuteNonQuery();
                 // True only when at least one row was removed; an unknown account gives false, as
                 // does any exception.
-                result = i > 0 ? true : false;
+                result = cmd.ExecuteNonQuery() > 0;
             }
             catch
             {
