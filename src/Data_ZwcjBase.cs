@@ -165,34 +165,26 @@ public class Data_ZwcjBase
             {
                 cmd.Parameters.AddWithValue("@username", User_Name);
             }
-            try
+            // CloseConnection makes closing the reader release the connection; the reader is
+            // not disposed here, so that depends on the using block ending.
+            SqlDataReader rs = cmd.ExecuteReader(CommandBehavior.CloseConnection);
+            while (rs.Read())
             {
-                // CloseConnection makes closing the reader release the connection; the reader is
-                // not disposed here, so that depends on the using block ending.
-                SqlDataReader rs = cmd.ExecuteReader(CommandBehavior.CloseConnection);
-                while (rs.Read())
-                {
-                    userinfo = new UserInfo();
-                    userinfo.UserName = Convert.ToString(rs["User_Name"]);
-                    // A one-byte value marks a finger as not enrolled, anything longer as
-                    // enrolled; a NULL column makes "as byte[]" yield null and throws.
-                    userinfo.Zmz = (rs["zmz"] as byte[]).Length == 1 ? "未采集" : "已采集";
-                    userinfo.Zzz = (rs["zzz"] as byte[]).Length == 1 ? "未采集" : "已采集";
-                    userinfo.Zsz = (rs["zsz"] as byte[]).Length == 1 ? "未采集" : "已采集";
-                    userinfo.Zwmz = (rs["zwmz"] as byte[]).Length == 1 ? "未采集" : "已采集";
-                    userinfo.Zxz = (rs["zxz"] as byte[]).Length == 1 ? "未采集" : "已采集";
-                    userinfo.Ymz = (rs["ymz"] as byte[]).Length == 1 ? "未采集" : "已采集";
-                    userinfo.Yzz = (rs["yzz"] as byte[]).Length == 1 ? "未采集" : "已采集";
-                    userinfo.Ysz = (rs["ysz"] as byte[]).Length == 1 ? "未采集" : "已采集";
-                    userinfo.Ywmz = (rs["Ywmz"] as byte[]).Length == 1 ? "未采集" : "已采集";
-                    userinfo.Yxz = (rs["yxz"] as byte[]).Length == 1 ? "未采集" : "已采集";
-                    list.Add(userinfo);
-                }
-            }
-            catch
-            {
-                // A failure reaches the caller rather than returning the rows read so far.
-                throw;
+                userinfo = new UserInfo();
+                userinfo.UserName = Convert.ToString(rs["User_Name"]);
+                // A one-byte value marks a finger as not enrolled, anything longer as
+                // enrolled; a NULL column makes "as byte[]" yield null and throws.
+                userinfo.Zmz = (rs["zmz"] as byte[]).Length == 1 ? "未采集" : "已采集";
+                userinfo.Zzz = (rs["zzz"] as byte[]).Length == 1 ? "未采集" : "已采集";
+                userinfo.Zsz = (rs["zsz"] as byte[]).Length == 1 ? "未采集" : "已采集";
+                userinfo.Zwmz = (rs["zwmz"] as byte[]).Length == 1 ? "未采集" : "已采集";
+                userinfo.Zxz = (rs["zxz"] as byte[]).Length == 1 ? "未采集" : "已采集";
+                userinfo.Ymz = (rs["ymz"] as byte[]).Length == 1 ? "未采集" : "已采集";
+                userinfo.Yzz = (rs["yzz"] as byte[]).Length == 1 ? "未采集" : "已采集";
+                userinfo.Ysz = (rs["ysz"] as byte[]).Length == 1 ? "未采集" : "已采集";
+                userinfo.Ywmz = (rs["Ywmz"] as byte[]).Length == 1 ? "未采集" : "已采集";
+                userinfo.Yxz = (rs["yxz"] as byte[]).Length == 1 ? "未采集" : "已采集";
+                list.Add(userinfo);
             }
 
         }
@@ -272,31 +264,24 @@ public class Data_ZwcjBase
             SqlCommand cmd = new SqlCommand();
             cmd.Connection = cn;
             cmd.CommandText = "select User_Name,zmz,zzz,zsz,zwmz,zxz,ymz,yzz,ysz,Ywmz,yxz from Zwcj";
-            try
+            SqlDataReader rs = cmd.ExecuteReader(CommandBehavior.CloseConnection);
+            while (rs.Read())
             {
-                SqlDataReader rs = cmd.ExecuteReader(CommandBehavior.CloseConnection);
-                while (rs.Read())
-                {
-                    userinfo = new UserInfo();
-                    userinfo.UserName = Convert.ToString(rs["User_Name"]);
-                    // Same one-byte rule as in ZwcjGetByUserName; both methods must change
-                    // together if the marker changes.
-                    userinfo.Zmz = (rs["zmz"] as byte[]).Length == 1 ? "未采集" : "已采集";
-                    userinfo.Zzz = (rs["zzz"] as byte[]).Length == 1 ? "未采集" : "已采集";
-                    userinfo.Zsz = (rs["zsz"] as byte[]).Length == 1 ? "未采集" : "已采集";
-                    userinfo.Zwmz = (rs["zwmz"] as byte[]).Length == 1 ? "未采集" : "已采集";
-                    userinfo.Zxz = (rs["zxz"] as byte[]).Length == 1 ? "未采集" : "已采集";
-                    userinfo.Ymz = (rs["ymz"] as byte[]).Length == 1 ? "未采集" : "已采集";
-                    userinfo.Yzz = (rs["yzz"] as byte[]).Length == 1 ? "未采集" : "已采集";
-                    userinfo.Ysz = (rs["ysz"] as byte[]).Length == 1 ? "未采集" : "已采集";
-                    userinfo.Ywmz = (rs["Ywmz"] as byte[]).Length == 1 ? "未采集" : "已采集";
-                    userinfo.Yxz = (rs["yxz"] as byte[]).Length == 1 ? "未采集" : "已采集";
-                    list.Add(userinfo);
-                }
-            }
-            catch
-            {
-                throw;
+                userinfo = new UserInfo();
+                userinfo.UserName = Convert.ToString(rs["User_Name"]);
+                // Same one-byte rule as in ZwcjGetByUserName; both methods must change
+                // together if the marker changes.
+                userinfo.Zmz = (rs["zmz"] as byte[]).Length == 1 ? "未采集" : "已采集";
+                userinfo.Zzz = (rs["zzz"] as byte[]).Length == 1 ? "未采集" : "已采集";
+                userinfo.Zsz = (rs["zsz"] as byte[]).Length == 1 ? "未采集" : "已采集";
+                userinfo.Zwmz = (rs["zwmz"] as byte[]).Length == 1 ? "未采集" : "已采集";
+                userinfo.Zxz = (rs["zxz"] as byte[]).Length == 1 ? "未采集" : "已采集";
+                userinfo.Ymz = (rs["ymz"] as byte[]).Length == 1 ? "未采集" : "已采集";
+                userinfo.Yzz = (rs["yzz"] as byte[]).Length == 1 ? "未采集" : "已采集";
+                userinfo.Ysz = (rs["ysz"] as byte[]).Length == 1 ? "未采集" : "已采集";
+                userinfo.Ywmz = (rs["Ywmz"] as byte[]).Length == 1 ? "未采集" : "已采集";
+                userinfo.Yxz = (rs["yxz"] as byte[]).Length == 1 ? "未采集" : "已采集";
+                list.Add(userinfo);
             }
 
         }
